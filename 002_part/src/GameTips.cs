@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName ="UI/Tip")]
+public class GameTips : ScriptableObject
+{
+	[TextAreaAttribute]
+	public string tipBodyTranslation;
+
+	[TextAreaAttribute]
+	public string tipTitleTranslation;
+
+	[HideInInspector]
+	public string tip = string.Empty;
+
+	public string TranslateTip()
+	{
+		tip = I2.Loc.ScriptLocalization.Get(tipBodyTranslation).ToUpper();
+		return tip;
+	}
+
+	public string TranslateTitle()
+	{
+		string r = I2.Loc.ScriptLocalization.Get(tipTitleTranslation).ToUpper();
+		return r;
+	}
+}
