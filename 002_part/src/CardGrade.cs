@@ -1,0 +1,4 @@
+public enum CardGrade
+{
+	Bronze, Silver, Gold
+}

@@ -1,0 +1,4 @@
+public enum ChallengeEnemyPart
+{
+	Body, Head, Legs, Shield, CriticalHitpoint
+}

@@ -1,0 +1,4 @@
+public enum ChallengeEnemyType
+{
+	Soldier, SoldierShield, Mounted, Siege
+}

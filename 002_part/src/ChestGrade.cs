@@ -1,0 +1,4 @@
+public enum ChestGrade
+{
+	Bronze, Silver, Gold
+}

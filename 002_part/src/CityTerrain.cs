@@ -1,0 +1,4 @@
+public enum CityTerrain
+{
+	Plains, Forest, Desert
+}

@@ -1,0 +1,4 @@
+public enum Faction
+{
+	Italian, Gallic, Iberian, Carthaginian
+}

@@ -1,0 +1,4 @@
+public enum HeroeType
+{
+	None, Centurion, Praetorian, Legate
+}

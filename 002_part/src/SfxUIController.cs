@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class SfxUIController : MonoBehaviour
+{
+	public AudioClip[] clips;
+
+	private AudioSource audioSource;
+
+	private void Awake()
+	{
+		audioSource = GetComponent<AudioSource>();
+		StationInjector.the.SetObject(this);
+	}
+
+	public void PlaySound(SfxUI sfx)
+	{
+		if (PlayerPrefsController.isSfx)
+		{
+			audioSource.PlayOneShot(clips[(int)sfx], AudioPrefsController.volumeUI * AudioPrefsController.volumeMaster);
+		}
+	}
+
+	private void OnDestroy()
+	{
+		StationInjector.the.RemoveObject<SfxUIController>(false);
+	}
+}

@@ -1,0 +1,5 @@
+public static class Touch_Battle
+{
+	public static bool IsWindowSmallOpen;
+	public static bool IsWindowBigOpen;
+}

@@ -1,0 +1,4 @@
+public static class Touch_Map
+{
+	public static bool IsWindowOpen;
+}

@@ -1,0 +1,4 @@
+public enum UnitType
+{
+	None, Melee, Spear, Mounted, Ranged
+}

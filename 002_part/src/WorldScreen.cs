@@ -1,0 +1,4 @@
+public enum WorldScreen
+{
+	Main, Attack, Defend, Idle
+}
