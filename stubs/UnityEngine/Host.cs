@@ -316,12 +316,12 @@ namespace UnityEngine
 				{
 					DestroyNow(child.gameObject);
 				}
-				foreach (Component component in go.components.ToList())
+				foreach (Component component in go.components.Skip(1).ToList())
 				{
 					DestroyNow(component);
 				}
 				go.transform.SetParent(null, false);
-				go.destroyed = true;
+				go.destroyed = go.transform.destroyed = true;
 				objects.Remove(go);
 				return;
 			}

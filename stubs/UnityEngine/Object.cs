@@ -81,6 +81,11 @@ namespace UnityEngine
 			}
 		}
 
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			return Host.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

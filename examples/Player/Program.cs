@@ -1,0 +1,86 @@
+// The host's part of the game: loads the scene named on the command line, runs frames and reads one command a line.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+		SceneManager.LoadScene(args.Length > 0 ? args[0] : "LogoScene");
+		Host.Frame();
+		Status();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+			{
+				continue;
+			}
+			Console.WriteLine("> " + line);
+			switch (words[0])
+			{
+				case "wait":
+					Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+					break;
+				case "touch":
+					Host.Touch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+					Host.Frame();
+					break;
+				case "release":
+					Host.Release();
+					Host.Frame();
+					break;
+				case "key":
+					Host.PressKey(Enum.Parse<KeyCode>(words[1]));
+					Host.Frame();
+					break;
+				case "press":
+					Press(words[1], words.Skip(2).ToArray());
+					Host.Frame();
+					break;
+				case "quit":
+					PlayerPrefs.Save();
+					return;
+				default:
+					Console.WriteLine("commands: wait <seconds>, touch <x> <y>, release, key Escape, press <Component>.<Method> [args], quit");
+					break;
+			}
+			Status();
+		}
+		PlayerPrefs.Save();
+	}
+
+	// What a UI button does: calls the public method on the active component of that type.
+	public static void Press(string target, string[] arguments)
+	{
+		int dot = target.LastIndexOf('.');
+		Type type = typeof(CardsController).Assembly.GetType(target.Substring(0, dot));
+		Component component = Scenes.Active(type);
+		MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == arguments.Length);
+		if (component == null || method == null)
+		{
+			Console.WriteLine("nothing to press: " + target);
+			return;
+		}
+		object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, arguments[i]) : Convert.ChangeType(arguments[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+		method.Invoke(component, values);
+	}
+
+	static void Status()
+	{
+		string status = "[" + SceneManager.GetActiveScene().name + "] gems " + PlayerPrefsController.playerGems;
+		ChallengeGameManager manager = StationInjector.the.InjectInstance<ChallengeGameManager>();
+		if (manager != null)
+		{
+			status += " | lives " + manager.playerLives + " | units " + manager.unitsExpired + "/" + manager.waveTotalUnits;
+		}
+		Console.WriteLine(status);
+	}
+}
