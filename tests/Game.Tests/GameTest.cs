@@ -10,6 +10,11 @@ public abstract class GameTest
 {
 	protected readonly StringWriter log = new StringWriter();
 
+	static GameTest()
+	{
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+	}
+
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json"));
