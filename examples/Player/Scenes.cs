@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Build(string scene)
 	{
@@ -13,8 +13,23 @@ public static class Scenes
 			case "LogoScene":
 				BuildLogo();
 				break;
+			case "MainScene":
+				BuildMain();
+				break;
+			case "MapScene":
+				BuildMap();
+				break;
+			case "DailyMissionScene":
+				BuildDailyMission();
+				break;
 		}
 	}
+
+	static partial void BuildMain();
+
+	static partial void BuildMap();
+
+	static partial void BuildDailyMission();
 
 	public static Component Active(Type type)
 	{

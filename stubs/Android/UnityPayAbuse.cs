@@ -1,4 +1,4 @@
-// Stand-in for the Android pay SDK pay.unity.UnityPayAbuse (billing, not rebuilt): every charge answers unpaid.
+// Stand-in for the Android pay SDK pay.unity.UnityPayAbuse (billing, not rebuilt): every charge answers unpaid unless a test asks otherwise.
 using com.unity3d.player;
 using UnityEngine;
 
@@ -17,6 +17,7 @@ namespace pay.unity
 		public static void setHandleName(string name)
 		{
 			handleName = name;
+			Debug.Log("[UnityPayAbuse] setHandleName " + name);
 		}
 
 		public static void doCharge(int payid)
@@ -27,12 +28,15 @@ namespace pay.unity
 		public static void doCharge(int payid, string payStr)
 		{
 			Debug.Log("[UnityPayAbuse] doCharge " + payid + " " + payStr);
-			UnityPlayer.UnitySendMessage(handleName, "handleResult", (answerPaid ? "1," : "0,") + payid + "," + payStr);
+			string status = answerPaid ? "1," : "0,";
+			answerPaid = false;
+			UnityPlayer.UnitySendMessage(handleName, "handleResult", status + payid + "," + payStr);
 		}
 
-		public static void AnswerPaidForTests(bool paid)
+		// Only a test calls this: the next charge answers paid.
+		public static void AnswerNextChargePaid()
 		{
-			answerPaid = paid;
+			answerPaid = true;
 		}
 	}
 }
