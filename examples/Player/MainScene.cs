@@ -9,12 +9,13 @@ public static partial class Scenes
 		MainController.worldScreen = WorldScreen.Main;
 		GameObject engine = Make("StationEngine");
 		engine.AddComponent<StationEngine>();
-		engine.AddComponent<StationEngineFirebase>();
-		engine.AddComponent<CardsController>();
+		GameObject services = Make("Services");
+		services.AddComponent<StationEngineFirebase>();
+		services.AddComponent<CardsController>();
 		GameObject main = Make("MainController");
 		main.AddComponent<AudioSource>();
 		main.AddComponent<MainController>();
-		main.AddComponent<SfxUIController>().clips = new[] { new AudioClip { name = "click_default" }, new AudioClip { name = "click_close" } };
+		main.AddComponent<SfxUIController>().clips = new[] { new AudioClip { name = "click_default", length = 0.2f }, new AudioClip { name = "click_close", length = 0.2f } };
 		UIController ui = main.AddComponent<UIController>();
 		ui.textGems = Make("Gems", main.transform).AddComponent<Text>();
 		ui.heroButtons = new GameObject[3];
@@ -34,7 +35,7 @@ public static partial class Scenes
 		GameObject bartender = Make("Bartender", tavern.transform);
 		bartender.AddComponent<Animator>();
 		bartender.AddComponent<TavernBartenderController>();
-		Activate(engine, main, tavern);
+		Activate(engine, services, main, tavern);
 		UnityEngine.Object.Instantiate(Resources.Load("UI/WindowInventory/WindowInventory"));
 		OpenStore(1);
 	}

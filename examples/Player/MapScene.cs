@@ -8,15 +8,16 @@ public static partial class Scenes
 	{
 		GameObject engine = Make("StationEngine");
 		engine.AddComponent<StationEngine>();
-		engine.AddComponent<StationEngineFirebase>();
-		engine.AddComponent<CardsController>();
+		GameObject services = Make("Services");
+		services.AddComponent<StationEngineFirebase>();
+		services.AddComponent<CardsController>();
 		GameObject map = Make("UIMapController");
 		UIMapController controller = map.AddComponent<UIMapController>();
 		controller.textGems = Make("Gems", map.transform).AddComponent<Text>();
 		controller.heroNotification = Make("HeroNotification", map.transform);
 		controller.mercenaryNotification = Make("MercenaryNotification", map.transform);
 		VictoriesUI victories = VictoriesBar(6);
-		Activate(engine, map, victories.gameObject);
+		Activate(engine, services, map, victories.gameObject);
 		victories.Initialize(false);
 		victories.Show();
 	}

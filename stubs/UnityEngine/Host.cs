@@ -38,6 +38,8 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			Errors.Clear();
 			fixedTimeAccumulator = 0f;
+			SetScreen(1920, 1080);
+			SetDeviceModel("PC");
 			Time.Reset();
 			Input.Reset();
 			Resources.Clear();

@@ -77,7 +77,7 @@ namespace UnityEngine
 			if (!types.TryGetValue(name, out type))
 			{
 				type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-					.Where(t => t.FullName == name || t.Name == name)
+					.Where(t => typeof(Object).IsAssignableFrom(t) && (t.FullName == name || t.Name == name))
 					.OrderBy(t => t.FullName == name ? 0 : 1).FirstOrDefault();
 				types[name] = type ?? throw new InvalidOperationException("Resources: unknown type " + name);
 			}
