@@ -81,6 +81,11 @@ public static class Program
 		{
 			status += " | lives " + manager.playerLives + " | units " + manager.unitsExpired + "/" + manager.waveTotalUnits;
 		}
+		UIInventoryMenu inventory = (UIInventoryMenu)Scenes.Active(typeof(UIInventoryMenu));
+		if (inventory != null)
+		{
+			status += " | cards" + string.Concat(inventory.transformContent.GetComponentsInChildren<CardUI>().Select(c => " " + c.CardGrade + c.CardEffect + " x" + c.textCounter.text));
+		}
 		Console.WriteLine(status);
 	}
 }

@@ -126,7 +126,7 @@ public static class LeanTween
 				}
 				catch (Exception e)
 				{
-					Debug.LogError("LeanTween: " + e);
+					Host.LogException(e);
 					done = true;
 				}
 				if (done)

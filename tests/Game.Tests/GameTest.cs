@@ -17,7 +17,7 @@ public abstract class GameTest
 
 	protected GameTest()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests-playerprefs-" + Environment.ProcessId + ".json"));
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
 		PlayerPrefsController.Load();
