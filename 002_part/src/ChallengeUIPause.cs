@@ -36,6 +36,7 @@ public class ChallengeUIPause : MonoBehaviour
 
     public void LoadMain()
     {
+        Touch_Battle.IsWindowSmallOpen = false;
         Time.timeScale = 1.0f;
         CloseConfirmDialog();
         challengeGameManager.LoadMain();
@@ -43,6 +44,7 @@ public class ChallengeUIPause : MonoBehaviour
 
     public void ResetChallenge()
     {
+        Touch_Battle.IsWindowSmallOpen = false;
         Time.timeScale = 1.0f;
         challengeGameManager.ResetScene();
     }
