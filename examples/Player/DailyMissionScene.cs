@@ -6,11 +6,9 @@ public static partial class Scenes
 {
 	static partial void BuildDailyMission()
 	{
-		GameObject engine = Make("StationEngine");
-		engine.AddComponent<StationEngine>();
-		GameObject services = Make("Services");
+		GameObject engine;
+		GameObject services = Services(out engine);
 		services.AddComponent<TavernController>();
-		services.AddComponent<StationEngineFirebase>();
 		services.AddComponent<GlobalSFX>();
 		services.AddComponent<AudioSource>();
 		services.AddComponent<MusicController>().tracks = new[] { new AudioClip { name = "music_main", length = 60f } };

@@ -7,10 +7,8 @@ public static partial class Scenes
 	static partial void BuildMain()
 	{
 		MainController.worldScreen = WorldScreen.Main;
-		GameObject engine = Make("StationEngine");
-		engine.AddComponent<StationEngine>();
-		GameObject services = Make("Services");
-		services.AddComponent<StationEngineFirebase>();
+		GameObject engine;
+		GameObject services = Services(out engine);
 		services.AddComponent<CardsController>();
 		GameObject main = Make("MainController");
 		main.AddComponent<AudioSource>();

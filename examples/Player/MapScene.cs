@@ -6,10 +6,8 @@ public static partial class Scenes
 	// The map's gems and badges, and the victories bar shown on arrival.
 	static partial void BuildMap()
 	{
-		GameObject engine = Make("StationEngine");
-		engine.AddComponent<StationEngine>();
-		GameObject services = Make("Services");
-		services.AddComponent<StationEngineFirebase>();
+		GameObject engine;
+		GameObject services = Services(out engine);
 		services.AddComponent<CardsController>();
 		GameObject map = Make("UIMapController");
 		UIMapController controller = map.AddComponent<UIMapController>();

@@ -65,6 +65,16 @@ public static partial class Scenes
 		Activate(behaviour.logoSoundSource.gameObject, logo);
 	}
 
+	// The engine kept across scenes, and the scene's analytics that the scripts inject.
+	static GameObject Services(out GameObject engine)
+	{
+		engine = Make("StationEngine");
+		engine.AddComponent<StationEngine>();
+		GameObject services = Make("Services");
+		services.AddComponent<StationEngineFirebase>();
+		return services;
+	}
+
 	static void Activate(params GameObject[] roots)
 	{
 		foreach (GameObject root in roots)

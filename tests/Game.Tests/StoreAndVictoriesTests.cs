@@ -15,7 +15,7 @@ public class StoreAndVictoriesTests : GameTest
 		return (T)Scenes.Active(typeof(T));
 	}
 
-	static UIStoreMenu Main(int gems)
+	static UIStoreMenu MainSceneStore(int gems)
 	{
 		PlayerPrefsController.playerGems = gems;
 		SceneManager.LoadScene("MainScene");
@@ -32,7 +32,7 @@ public class StoreAndVictoriesTests : GameTest
 	[Fact]
 	public void StoreOpensOnItsTabAndTheTabButtonsSwitchWithAClick()
 	{
-		UIStoreMenu store = Main(1234);
+		UIStoreMenu store = MainSceneStore(1234);
 		Assert.Equal(("Chests", "Open chests to win power cards", "1,234"), (store.textTitle.text, store.textSubtitle.text, store.textCrystals.text));
 		Assert.Equal(new[] { "50", "150", "400" }, store.transformPanelsBin.GetComponentInChildren<UIStoreChests>().textPriceChest.Select(t => t.text));
 		Assert.False(store.buttonPanel[2].gameObject.activeSelf);
@@ -53,7 +53,7 @@ public class StoreAndVictoriesTests : GameTest
 	public void HeroesTabShowsOnceHero3IsUnlockedAndAloneWithoutCloseInTheUnlockingTutorial()
 	{
 		PlayerPrefsController.heroeLvl[2] = 1;
-		UIStoreMenu store = Main(0);
+		UIStoreMenu store = MainSceneStore(0);
 		Assert.All(store.buttonPanel.Append(store.buttonClose), b => Assert.True(b.gameObject.activeSelf));
 		UIStoreHeroes.IsUnlockingTutorial = true;
 		store.ButtonPanel(2);
@@ -67,7 +67,7 @@ public class StoreAndVictoriesTests : GameTest
 	[Fact]
 	public void BuyingAChestTakesItsPriceOpensItAndShowsTheGemsLeft()
 	{
-		UIStoreMenu store = Main(500);
+		UIStoreMenu store = MainSceneStore(500);
 		Find<UIStoreChests>().ButtonBuyChest(1);
 		Assert.Equal(ChestGrade.Silver, Find<ChestController>().chestGrade);
 		Assert.True(UIStoreMenu.IsSubWindowOpen);
@@ -83,7 +83,7 @@ public class StoreAndVictoriesTests : GameTest
 	[Fact]
 	public void BuyingAHeroSavesItPlaysTheUnlockAndRefreshesTheMainOrDefendScreen()
 	{
-		UIStoreMenu store = Main(1000);
+		UIStoreMenu store = MainSceneStore(1000);
 		store.ButtonPanel(2);
 		Find<UIStoreHeroes>().ButtonBuyHero(0);
 		Host.Frame();
@@ -126,7 +126,7 @@ public class StoreAndVictoriesTests : GameTest
 	{
 		PlayerPrefs.SetFloat("empireCompleted", 30f);
 		PlayerPrefsController.UnitsTechMercenary[1] = true;
-		UIStoreMenu store = Main(200);
+		UIStoreMenu store = MainSceneStore(200);
 		store.ButtonPanel(3);
 		UIStoreMercenaries panel = Find<UIStoreMercenaries>();
 		Assert.Equal(new[] { false, true, false }, panel.mercenaryUnlockedShow.Select(g => g.activeSelf));
@@ -160,7 +160,7 @@ public class StoreAndVictoriesTests : GameTest
 	[Fact]
 	public void CloseOrEscapeClearsTheFlagsShowsTheOfferUnlessASmallWindowIsOpenAndRemovesTheStore()
 	{
-		UIStoreMenu store = Main(0);
+		UIStoreMenu store = MainSceneStore(0);
 		Touch_Map.IsWindowOpen = UIStoreMenu.IsSubWindowOpen = true;
 		Host.PressKey(KeyCode.Escape);
 		Host.Frame();
@@ -184,7 +184,7 @@ public class StoreAndVictoriesTests : GameTest
 	public void TheTenthVictoryInMainSceneGivesTheGemsWithTheRewardCanvasAndRestartsTheCount()
 	{
 		PlayerPrefs.SetInt("playerVictories", 10);
-		Main(0);
+		MainSceneStore(0);
 		VictoriesUI bar = Scenes.VictoriesBar(10);
 		bar.gameObject.SetActive(true);
 		bar.Initialize(true);
