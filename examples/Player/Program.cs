@@ -11,7 +11,11 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+		SceneManager.sceneLoaded += (scene, mode) =>
+		{
+			Console.WriteLine("(" + scene.name + " loaded at " + Time.realtimeSinceStartup.ToString("0.00") + " s)");
+			Scenes.Build(scene.name);
+		};
 		SceneManager.LoadScene(args.Length > 0 ? args[0] : "LogoScene");
 		Host.Frame();
 		Status();
