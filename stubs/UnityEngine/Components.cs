@@ -34,12 +34,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop;
 		float playingUntil = -1f;
 
 		public bool isPlaying
 		{
-			get { return loop && playingUntil >= 0f || Time.realtimeSinceStartup < playingUntil; }
+			get { return Time.realtimeSinceStartup < playingUntil; }
 		}
 
 		public void Play()
@@ -115,11 +114,6 @@ namespace UnityEngine
 		{
 			System.Array.Copy(newPositions, positions, System.Math.Min(newPositions.Length, positions.Length));
 		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
-		}
 	}
 
 	public class SpriteRenderer : Component
@@ -156,11 +150,6 @@ namespace UnityEngine
 		public int pixelHeight
 		{
 			get { return Screen.height; }
-		}
-
-		public int pixelWidth
-		{
-			get { return Screen.width; }
 		}
 
 		public float aspect
@@ -205,7 +194,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public Font font;
 	}
 
 	public class Selectable : Behaviour

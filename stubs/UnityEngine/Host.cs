@@ -20,7 +20,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Objects
 		{
-			get { return objects.Where(go => !go.destroyed); }
+			get { return objects; }
 		}
 
 		// Destroys every object, kept ones included, and starts time, input and resources afresh.
@@ -226,7 +226,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine routine in coroutines)
 			{
-				if (routine.owner == owner && (methodName == null || routine.methodName == methodName))
+				if (routine.owner == owner && routine.methodName == methodName)
 				{
 					routine.done = true;
 				}
@@ -366,7 +366,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -486,25 +485,20 @@ namespace UnityEngine
 
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance(float frameTime)
 		{
 			frameDeltaTime = frameTime;
 			unscaledDeltaTime = frameTime;
 			time += frameTime * timeScale;
-			unscaledTime += frameTime;
 			realtimeSinceStartup += frameTime;
-			frameCount++;
 		}
 
 		internal static void Reset()
 		{
 			timeScale = 1f;
-			frameDeltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
-			frameCount = 0;
+			frameDeltaTime = unscaledDeltaTime = time = 0f;
 		}
 	}
 

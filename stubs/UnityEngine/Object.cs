@@ -323,11 +323,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-
-		public bool isActiveAndEnabled
-		{
-			get { return enabled && gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -349,11 +344,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			Host.StopCoroutines(this, methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this, null);
 		}
 	}
 

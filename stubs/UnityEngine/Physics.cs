@@ -60,8 +60,6 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
-		public bool useGravity = true;
 	}
 
 	public struct Ray
