@@ -49,13 +49,13 @@ public static class LeanTween
 			{
 				image.color = c;
 			}
-		}, to, Mix);
+		}, to, Color.LerpUnclamped);
 	}
 
 	public static LTDescr value(GameObject go, Color from, Color to, float time)
 	{
 		LTDescr d = null;
-		return d = To(go, time, () => from, c => d.onUpdate?.Invoke(c), to, Mix);
+		return d = To(go, time, () => from, c => d.onUpdate?.Invoke(c), to, Color.LerpUnclamped);
 	}
 
 	public static LTDescr value(GameObject go, Action<Color> onUpdate, Color from, Color to, float time)
@@ -80,11 +80,6 @@ public static class LeanTween
 	public static void cancel(GameObject go)
 	{
 		tweens.RemoveAll(d => ReferenceEquals(d.target, go));
-	}
-
-	static Color Mix(Color a, Color b, float k)
-	{
-		return new Color(a.r + (b.r - a.r) * k, a.g + (b.g - a.g) * k, a.b + (b.b - a.b) * k, a.a + (b.a - a.a) * k);
 	}
 
 	static LTDescr To<T>(GameObject target, float time, Func<T> get, Action<T> set, T to, Func<T, T, float, T> lerp)
