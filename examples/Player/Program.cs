@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -62,8 +63,10 @@ public static class Program
 	}
 
 	// What a UI button does: calls the public method on the active component of that type.
+	// A click comes within a frame, after the Start of what the frame before opened: a frame of no length runs first.
 	public static void Press(string target, string[] arguments)
 	{
+		Host.Frame(0f);
 		int dot = target.LastIndexOf('.');
 		Type type = typeof(CardsController).Assembly.GetType(target.Substring(0, dot));
 		Component component = Scenes.Active(type);
@@ -73,8 +76,20 @@ public static class Program
 			Console.WriteLine("nothing to press: " + target);
 			return;
 		}
-		object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, arguments[i]) : Convert.ChangeType(arguments[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+		object[] values = method.GetParameters().Select((p, i) => Argument(p.ParameterType, arguments[i])).ToArray();
 		method.Invoke(component, values);
+	}
+
+	// A toggle argument names the toggle's object: a click flips its isOn and hands it to the method, as Unity does.
+	static object Argument(Type type, string text)
+	{
+		if (type == typeof(Toggle))
+		{
+			Toggle toggle = GameObject.Find(text).GetComponent<Toggle>();
+			toggle.isOn = !toggle.isOn;
+			return toggle;
+		}
+		return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 
 	static void Status()
