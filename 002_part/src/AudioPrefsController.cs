@@ -5,18 +5,15 @@ public static class AudioPrefsController
 	public static float volumeMaster
 	{
 		get { return PlayerPrefs.GetFloat("volumeMaster", 1f); }
-		set { PlayerPrefs.SetFloat("volumeMaster", value); }
 	}
 
 	public static float volumeBattle
 	{
 		get { return PlayerPrefs.GetFloat("volumeBattle", 1f); }
-		set { PlayerPrefs.SetFloat("volumeBattle", value); }
 	}
 
 	public static float volumeUI
 	{
 		get { return PlayerPrefs.GetFloat("volumeUI", 1f); }
-		set { PlayerPrefs.SetFloat("volumeUI", value); }
 	}
 }

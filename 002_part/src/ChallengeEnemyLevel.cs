@@ -1,4 +1,4 @@
 public enum ChallengeEnemyLevel
 {
-	Basic, Advanced
+    Basic, Advanced
 }

@@ -1,4 +1,4 @@
 public enum ChallengeEnemyPart
 {
-	Body, Head, Legs, Shield, CriticalHitpoint
+    Body, Head, Legs, Shield, CriticalHitpoint
 }

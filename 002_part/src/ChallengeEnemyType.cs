@@ -1,4 +1,4 @@
 public enum ChallengeEnemyType
 {
-	Soldier, SoldierShield, Mounted, Siege
+    Soldier, SoldierShield, Mounted, Siege
 }

@@ -30,7 +30,6 @@ public static class PlayerPrefsController
 	public static int playerWave
 	{
 		get { return PlayerPrefs.GetInt("playerwave", 0); }
-		set { PlayerPrefs.SetInt("playerwave", value); }
 	}
 
 	public static int WallLvl

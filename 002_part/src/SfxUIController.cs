@@ -9,7 +9,6 @@ public class SfxUIController : MonoBehaviour
 	private void Awake()
 	{
 		audioSource = GetComponent<AudioSource>();
-		StationInjector.the.SetObject(this);
 	}
 
 	public void PlaySound(SfxUI sfx)
@@ -18,10 +17,5 @@ public class SfxUIController : MonoBehaviour
 		{
 			audioSource.PlayOneShot(clips[(int)sfx], AudioPrefsController.volumeUI * AudioPrefsController.volumeMaster);
 		}
-	}
-
-	private void OnDestroy()
-	{
-		StationInjector.the.RemoveObject<SfxUIController>(false);
 	}
 }

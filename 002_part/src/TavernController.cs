@@ -5,7 +5,6 @@ public class TavernController : MonoBehaviour
 	public int challengeWaveIndex
 	{
 		get { return PlayerPrefs.GetInt("challengeWaveIndex", 0); }
-		set { Save("challengeWaveIndex", value); }
 	}
 
 	public int hasWonDaily

@@ -5,7 +5,6 @@ public class UIController : MonoBehaviour
 {
 	public Text textGems;
 	public GameObject[] heroButtons;
-	public Text[] textHeroLevel;
 
 	private void Awake()
 	{
@@ -28,7 +27,6 @@ public class UIController : MonoBehaviour
 		for (int i = 0; i < heroButtons.Length; i++)
 		{
 			heroButtons[i].SetActive(PlayerPrefsController.heroeLvl[i] > 0);
-			textHeroLevel[i].text = PlayerPrefsController.heroeLvl[i].ToString();
 		}
 	}
 

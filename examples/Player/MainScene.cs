@@ -17,19 +17,14 @@ public static partial class Scenes
 		UIController ui = main.AddComponent<UIController>();
 		ui.textGems = Make("Gems", main.transform).AddComponent<Text>();
 		ui.heroButtons = new GameObject[3];
-		ui.textHeroLevel = new Text[3];
 		GameObject[] heroes = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
 			ui.heroButtons[i] = Make("HeroButton" + i, main.transform);
-			ui.textHeroLevel[i] = ui.heroButtons[i].AddComponent<Text>();
 			heroes[i] = Make("Hero" + i, main.transform);
 		}
 		main.AddComponent<UpgradesController>().heroes = heroes;
 		GameObject tavern = Make("Tavern");
-		tavern.AddComponent<TavernController>();
-		tavern.AddComponent<MusicController>();
-		tavern.AddComponent<AudioSource>();
 		GameObject bartender = Make("Bartender", tavern.transform);
 		bartender.AddComponent<Animator>();
 		bartender.AddComponent<TavernBartenderController>();

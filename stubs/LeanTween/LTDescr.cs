@@ -98,11 +98,8 @@ public class LTDescr
 		const float c4 = 2f * MathF.PI / 3f;
 		return ease switch
 		{
-			LeanTweenType.easeInSine => 1f - MathF.Cos(t * MathF.PI / 2f),
 			LeanTweenType.easeOutSine => MathF.Sin(t * MathF.PI / 2f),
 			LeanTweenType.easeInOutSine => (1f - MathF.Cos(t * MathF.PI)) / 2f,
-			LeanTweenType.easeOutQuad => 1f - (1f - t) * (1f - t),
-			LeanTweenType.easeInOutQuad => t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t),
 			LeanTweenType.easeInElastic => -MathF.Pow(2f, 10f * t - 10f) * MathF.Sin((10f * t - 10.75f) * c4),
 			LeanTweenType.easeOutElastic => MathF.Pow(2f, -10f * t) * MathF.Sin((10f * t - 0.75f) * c4) + 1f,
 			_ => t

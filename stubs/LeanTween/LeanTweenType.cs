@@ -1,12 +1,9 @@
-// Replacement for LeanTween: the easing curves the game uses (and their near siblings).
+// Replacement for LeanTween: the easing curves the game uses.
 public enum LeanTweenType
 {
 	linear,
-	easeInSine,
 	easeOutSine,
 	easeInOutSine,
-	easeOutQuad,
-	easeInOutQuad,
 	easeInElastic,
 	easeOutElastic
 }

@@ -64,8 +64,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 		public RuntimeAnimatorController runtimeAnimatorController;
-		public string currentState;
-		public float normalizedTime;
 
 		public void SetTrigger(string name)
 		{
@@ -90,8 +88,6 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
 		{
-			currentState = stateName;
-			this.normalizedTime = normalizedTime;
 		}
 	}
 

@@ -350,16 +350,13 @@ namespace UnityEngine
 		Began,
 		Moved,
 		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public enum KeyCode
 	{
 		None,
-		Escape,
-		Space,
-		Return
+		Escape
 	}
 
 	public struct Touch

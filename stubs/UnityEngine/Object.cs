@@ -98,10 +98,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new()
-		{
-			return new T();
-		}
 	}
 
 	public class GameObject : Object

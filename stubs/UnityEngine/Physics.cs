@@ -77,13 +77,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
-
-		public Transform transform
-		{
-			get { return collider == null ? null : collider.transform; }
-		}
 	}
 
 	public static class Physics
@@ -109,7 +103,7 @@ namespace UnityEngine
 				if (Intersect(ray, collider, out distance) && distance <= best)
 				{
 					best = distance;
-					hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.origin + ray.direction * distance };
+					hitInfo = new RaycastHit { collider = collider, point = ray.origin + ray.direction * distance };
 				}
 			}
 			return hitInfo.collider != null;

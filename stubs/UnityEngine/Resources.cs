@@ -68,7 +68,7 @@ namespace UnityEngine
 
 		public static AsyncOperation UnloadUnusedAssets()
 		{
-			return new AsyncOperation { isDone = true, progressValue = 1f };
+			return new AsyncOperation { progressValue = 1f };
 		}
 
 		internal static Type FindType(string name)
@@ -264,7 +264,6 @@ namespace UnityEngine
 	{
 		internal float progressValue = 0.9f;
 		public bool allowSceneActivation = true;
-		public bool isDone;
 		internal string sceneName;
 
 		public float progress

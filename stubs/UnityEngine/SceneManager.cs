@@ -54,7 +54,6 @@ namespace UnityEngine.SceneManagement
 			{
 				pending.Remove(operation);
 				operation.progressValue = 1f;
-				operation.isDone = true;
 				LoadScene(operation.sceneName);
 			}
 		}

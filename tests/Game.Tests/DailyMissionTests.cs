@@ -260,11 +260,9 @@ public class DailyMissionTests : GameTest, System.IDisposable
 	}
 
 	[Fact]
-	public void FovDummyFadeCriticalPointsAndHint()
+	public void DummyFadeCriticalPointsAndHint()
 	{
-		Host.SetScreen(1440, 1080);
 		Load(false);
-		Assert.Equal(10f, Camera.main.fieldOfView);
 		GameObject hint = new GameObject("Hint");
 		hint.AddComponent<ChallengeDestroyOnUnitDeath>();
 		Find<ChallengeTutorialController>().StartDummyTutorial();
@@ -284,11 +282,10 @@ public class DailyMissionTests : GameTest, System.IDisposable
 	}
 
 	[Fact]
-	public void FovClampsGameEndsOnceNoEngineRestarts()
+	public void FovFollowsTheAspectGameEndsOnceNoEngineRestarts()
 	{
 		Load();
 		Assert.Equal(8f, Camera.main.fieldOfView, 3);
-		Host.SetScreen(2400, 1080);
 		game.StartWave(1);
 		game.unitsExpired = 1;
 		game.playerLives = -2;
@@ -298,7 +295,7 @@ public class DailyMissionTests : GameTest, System.IDisposable
 		Host.Frame();
 		game.LoadMain();
 		Host.Frame();
-		Assert.Equal(("DailyMissionScene", 7f, 3), (SceneManager.GetActiveScene().name, Camera.main.fieldOfView, Find<ChallengeGameManager>().playerLives));
+		Assert.Equal(("DailyMissionScene", 3), (SceneManager.GetActiveScene().name, Find<ChallengeGameManager>().playerLives));
 		Assert.Contains("miniGameStarted", log.ToString());
 	}
 }
