@@ -77,7 +77,7 @@ public class CardsController : MonoBehaviour
 
 		if(PlayerPrefsController.WallLvl >= 21)
 		{
-			cardEffectPool.Add(CardEffect.ExtraWallLife);
+			cardEffectPool.Add(CardEffect.CatapultDamage);
 		}
 
 		cardEffect = cardEffectPool[Random.Range(0, cardEffectPool.Count)];

@@ -144,7 +144,7 @@ public class ChallengeEnemyBehaviour : MonoBehaviour {
       DestroyBodyColliders();
       DestroyShieldCollider();
 
-      if(lastTriggerName == ANIMATOR_HEAD_HIT) HitKnockback(0, ANIMATOR_HEADSHOT);
+      if(bodyPart == ChallengeEnemyPart.Head) HitKnockback(0, ANIMATOR_HEADSHOT);
 
       challengeGameManager.unitsExpired += 1;
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+[DefaultExecutionOrder(1)]
 public class ChallengeUIPause : MonoBehaviour
 {
     private ChallengeGameManager challengeGameManager;

@@ -115,7 +115,13 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).OrderBy(ExecutionOrder).ToList();
+		}
+
+		static int ExecutionOrder(MonoBehaviour behaviour)
+		{
+			DefaultExecutionOrder attribute = (DefaultExecutionOrder)Attribute.GetCustomAttribute(behaviour.GetType(), typeof(DefaultExecutionOrder));
+			return attribute == null ? 0 : attribute.order;
 		}
 
 		static bool Live(MonoBehaviour behaviour)

@@ -392,6 +392,17 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
+	public class DefaultExecutionOrder : Attribute
+	{
+		public int order;
+
+		public DefaultExecutionOrder(int order)
+		{
+			this.order = order;
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
 	public class CreateAssetMenuAttribute : Attribute
 	{
 		public string fileName;

@@ -27,8 +27,8 @@ public class CardsTests : GameTest
 		PlayerPrefsController.UnitsTechRanged[0] = 1;
 		PlayerPrefsController.WallLvl = 21;
 		HashSet<CardEffect> all = new HashSet<CardEffect>(Enumerable.Range(0, 400).Select(i => cards.DrawCard(ChestGrade.Gold).CardEffect));
-		Assert.Equal(9, all.Count);
-		Assert.DoesNotContain(CardEffect.CatapultDamage, all);
+		Assert.Equal(10, all.Count);
+		Assert.Contains(CardEffect.CatapultDamage, all);
 	}
 
 	[Fact]
