@@ -68,9 +68,9 @@ public static class Program
 	{
 		Host.Frame(0f);
 		int dot = target.LastIndexOf('.');
-		Type type = typeof(CardsController).Assembly.GetType(target.Substring(0, dot));
-		Component component = Scenes.Active(type);
-		MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == arguments.Length);
+		Type type = dot > 0 ? typeof(CardsController).Assembly.GetType(target.Substring(0, dot)) : null;
+		Component component = type == null ? null : Scenes.Active(type);
+		MethodInfo method = type?.GetMethods().FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == arguments.Length);
 		if (component == null || method == null)
 		{
 			Console.WriteLine("nothing to press: " + target);
