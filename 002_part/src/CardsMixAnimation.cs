@@ -43,7 +43,7 @@ public class CardsMixAnimation : MonoBehaviour
 		imageMixEffect.enabled = false;
 
 		newCardEffect = cardEffect;
-		newCardGrade = (CardGrade)(int)cardGrade + 1;
+		newCardGrade = cardGrade + 1;
 
 		SpawnCardsToMix(cardGrade);
 	}

@@ -324,7 +324,7 @@ public class ChallengeArcherBehaviour : MonoBehaviour
 
     private void FireArrow(bool accidentalArrow = false)
     {
-        GameObject arrowObject = Instantiate(arrowPrefab) as GameObject;
+        GameObject arrowObject = Instantiate(arrowPrefab);
         arrowObject.transform.SetParent(arrowHolder.transform);
 
         ChallengeArrowBehaviour abScript = arrowObject.GetComponent<ChallengeArrowBehaviour>();

@@ -175,12 +175,12 @@ public class ChallengeArrowBehaviour : MonoBehaviour {
 
     switch(reciever.bodyPart) {
       case ChallengeEnemyPart.Shield:
-        particlePrefab = (GameObject)Instantiate(Resources.Load<GameObject>(particleHitShieldPath));
+        particlePrefab = Instantiate(Resources.Load<GameObject>(particleHitShieldPath));
         particlePrefab.transform.rotation = this.transform.rotation;
         particlePrefab.transform.Rotate(90, 0, 0);
         break;
       case ChallengeEnemyPart.Head:
-        particlePrefab = (GameObject)Instantiate(Resources.Load<GameObject>(particleHitHeadPath));
+        particlePrefab = Instantiate(Resources.Load<GameObject>(particleHitHeadPath));
         break;
     }
 

@@ -102,7 +102,7 @@ public class ChallengeConfigurableSpawner : MonoBehaviour {
           ChallengeEnemyType spawnType = GetSpawnType();
           ChallengeEnemyData enemyData = GetEnemyFactionData();
           GameObject prefab = GetInstancePrefab(spawnType);
-          GameObject instance = Instantiate(prefab, this.transform) as GameObject;
+          GameObject instance = Instantiate(prefab, this.transform);
           ChallengeEnemyBehaviour enemyBehaviourScript = instance.GetComponent<ChallengeEnemyBehaviour>();
           enemyBehaviourScript.enemyData = enemyData;
           enemyBehaviourScript.faction = waveConfiguration.faction;

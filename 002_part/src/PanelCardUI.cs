@@ -45,12 +45,12 @@ public class PanelCardUI : MonoBehaviour
         {
             for (int i = 0; i < transformMiniCards.Length; i++)
             {
-                if ((CardType)PlayerPrefsController.cardEffectActivated[i] != CardType.NONE || i == 0)
+                if (PlayerPrefsController.cardEffectActivated[i] != CardEffect.None || i == 0)
                 {
                     LeanTween.move(transformMiniCards[i], new Vector2(0, transformMiniCards[i].anchoredPosition.y), timeAnimation).setEase(easeAnimation);
                     cardsActive[i].SetActive(true);
                 }
-                else if ((CardType)PlayerPrefsController.cardEffectActivated[i - 1] != CardType.NONE)
+                else if (PlayerPrefsController.cardEffectActivated[i - 1] != CardEffect.None)
                 {
                     LeanTween.move(transformMiniCards[i], new Vector2(0, transformMiniCards[i].anchoredPosition.y), timeAnimation).setEase(easeAnimation);
                     cardsActive[i].SetActive(true);
@@ -83,7 +83,7 @@ public class PanelCardUI : MonoBehaviour
         int counter = 0;
         for (int i = 0; i < PlayerPrefsController.cardEffectActivated.Length; ++i)
         {
-            if ((CardType)PlayerPrefsController.cardEffectActivated[i] != CardType.NONE)
+            if (PlayerPrefsController.cardEffectActivated[i] != CardEffect.None)
             {
                 string path = "Canvas/Cards/MiniCards/MiniCard_Filled";
                 GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load(path));
@@ -97,13 +97,13 @@ public class PanelCardUI : MonoBehaviour
                 switch (PlayerPrefsController.cardGradeActivated[i])
                 {
                     case CardGrade.Bronze:
-                        cardValue = ConfigPrefsController.cardsEffectBronze[(int)(PlayerPrefsController.cardEffectActivated[i]) - 1];
+                        cardValue = ConfigPrefsController.cardsEffectBronze[(int)PlayerPrefsController.cardEffectActivated[i] - 1];
                         break;
                     case CardGrade.Silver:
-                        cardValue = ConfigPrefsController.cardsEffectSilver[(int)(PlayerPrefsController.cardEffectActivated[i]) - 1];
+                        cardValue = ConfigPrefsController.cardsEffectSilver[(int)PlayerPrefsController.cardEffectActivated[i] - 1];
                         break;
                     case CardGrade.Gold:
-                        cardValue = ConfigPrefsController.cardsEffectGold[(int)(PlayerPrefsController.cardEffectActivated[i]) - 1];
+                        cardValue = ConfigPrefsController.cardsEffectGold[(int)PlayerPrefsController.cardEffectActivated[i] - 1];
                         break;
                 }
 
@@ -118,7 +118,7 @@ public class PanelCardUI : MonoBehaviour
         bool checkCounter = false;
         for (int i = 0; i < PlayerPrefsController.cardEffectActivated.Length; ++i)
         {
-            if ((CardType)PlayerPrefsController.cardEffectActivated[i] == CardType.NONE)
+            if (PlayerPrefsController.cardEffectActivated[i] == CardEffect.None)
             {
                 string path = "Canvas/Cards/MiniCards/MiniCard_Empty";
                 GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load(path));
@@ -154,7 +154,7 @@ public class PanelCardUI : MonoBehaviour
             int counter = 0;
             for (int i = 0; i < PlayerPrefsController.cardEffectActivated.Length; ++i)
             {
-                if ((CardType)PlayerPrefsController.cardEffectActivated[i] != CardType.NONE)
+                if (PlayerPrefsController.cardEffectActivated[i] != CardEffect.None)
                 {
                     ++counter;
                 }

@@ -76,6 +76,6 @@ public class UpgradeWallChallengeCondition : AbstractChallengeCondition {
 
     public override float GetProgress()
     {
-        return (float)upgradeCounter / (float)valueNeeded;
+        return (float)upgradeCounter / valueNeeded;
     }
 }

@@ -42,7 +42,7 @@ public class WinWaveChallengeCondition : AbstractChallengeCondition {
 
     public override float GetProgress()
     {
-        return (float)wavesWon / (float)valueNeeded;
+        return (float)wavesWon / valueNeeded;
     }
 
     protected override void ConditionCompleted()
