@@ -89,8 +89,7 @@ public class AdVedioCallBack : MonoBehaviour{
             }
             else if(!canShowVideoIcon)
             {
-                const string message = "Please Wait Two minute";
-                Evledex4Unity.Instance.Toast(message);
+                Evledex4Unity.Instance.Toast("Please Wait Two minute");
             }
             else if(!canShowVideoIcon2)
             {
@@ -115,8 +114,7 @@ public class AdVedioCallBack : MonoBehaviour{
             else
             {
                 if(x != 0){Instance.GetGemVideoCount = 0;}
-                const string message = "Please Wait 24 Hours";
-                Evledex4Unity.Instance.Toast(message);
+                Evledex4Unity.Instance.Toast("Please Wait 24 Hours");
             }
         }
 
@@ -135,8 +133,7 @@ public class AdVedioCallBack : MonoBehaviour{
             else
             {
                 if(x != 0){Instance.GetGemVideoCount = 0;}
-                const string message = "Please Wait 24 Hours";
-                Evledex4Unity.Instance.Toast(message);
+                Evledex4Unity.Instance.Toast("Please Wait 24 Hours");
             }
         }
 

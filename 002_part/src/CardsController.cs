@@ -82,22 +82,17 @@ public class CardsController : MonoBehaviour
 
 		cardEffect = cardEffectPool[Random.Range(0, cardEffectPool.Count)];
 
-		CardBase newCardBase = new CardBase(cardEffect, cardGrade);
-
-        return newCardBase;
+		return new CardBase(cardEffect, cardGrade);
 	}
 
     public CardBase DrawCard(CardEffect cardEffect, CardGrade cardGrade)
     {
-        CardBase newCardBase = new CardBase(cardEffect, cardGrade);
-        return newCardBase;
+        return new CardBase(cardEffect, cardGrade);
     }
 
 	public string GetCardPath(CardEffect cardEffect, CardGrade cardGrade)
 	{
-		string path = "Canvas/Cards/BigCards/Card_Default";
-
-		return path;
+		return "Canvas/Cards/BigCards/Card_Default";
 	}
 
 	public void UpdateCards()

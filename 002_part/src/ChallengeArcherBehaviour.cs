@@ -273,10 +273,9 @@ public class ChallengeArcherBehaviour : MonoBehaviour
         var points = new Vector3[trayectoryPoints];
         points[0] = new Vector3(0, 0, 0);
         Vector2 trayectoryPosition;
-        float power = arrowPower;
         for (int i = 1; i < points.Length; ++i)
         {
-            trayectoryPosition = CalculateArrowPosition(arrowVelocity * power, arrowGravity, trayectoryTimeDelta * i);
+            trayectoryPosition = CalculateArrowPosition(arrowVelocity * arrowPower, arrowGravity, trayectoryTimeDelta * i);
             if (arrowSpawnPosition.position.y + trayectoryPosition.y > arrowTrayectoryCutoff.position.y)
             {
                 points[i] = new Vector3(trayectoryPosition.x, trayectoryPosition.y, 0);

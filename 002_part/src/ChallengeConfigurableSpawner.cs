@@ -66,8 +66,7 @@ public class ChallengeConfigurableSpawner : MonoBehaviour {
   ChallengeWaveConfig GetWaveConfiguration() {
     string path = WAVE_CONFIGURATION_PREFIX
       + (forcedWaveConfigIndex == -1 ? tavernController.challengeWaveIndex : forcedWaveConfigIndex);
-    ChallengeWaveConfig configuration = Resources.Load<ChallengeWaveConfig>(path);
-    return configuration;
+    return Resources.Load<ChallengeWaveConfig>(path);
   }
 
   public void ResetWave() {

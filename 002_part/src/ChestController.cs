@@ -26,9 +26,7 @@ public class ChestController : MonoBehaviour
 
 	private void AnimationShowChest()
 	{
-		LeanTweenType easeVar = LeanTweenType.linear;
-
-		LeanTween.move(transformChest, Vector2.zero, 0.4f).setIgnoreTimeScale(true).setEase(easeVar).setOnComplete(AnimationOpenChest);
+		LeanTween.move(transformChest, Vector2.zero, 0.4f).setIgnoreTimeScale(true).setEase(LeanTweenType.linear).setOnComplete(AnimationOpenChest);
 	}
 
 	private void AnimationOpenChest()

@@ -20,7 +20,6 @@ public class GameTips : ScriptableObject
 
 	public string TranslateTitle()
 	{
-		string r = I2.Loc.ScriptLocalization.Get(tipTitleTranslation).ToUpper();
-		return r;
+		return I2.Loc.ScriptLocalization.Get(tipTitleTranslation).ToUpper();
 	}
 }

@@ -85,8 +85,7 @@ public class PanelCardUI : MonoBehaviour
         {
             if (PlayerPrefsController.cardEffectActivated[i] != CardEffect.None)
             {
-                string path = "Canvas/Cards/MiniCards/MiniCard_Filled";
-                GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load(path));
+                GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load("Canvas/Cards/MiniCards/MiniCard_Filled"));
                 RectTransform rectTransformMiniCard = miniCardPrefab.GetComponent<RectTransform>();
                 rectTransformMiniCard.SetParent(transformMiniCards[counter], false);
                 rectTransformMiniCard.localScale = new Vector3(1, 1, 1); // fixes spawning when updating and updating with magician's dust
@@ -120,8 +119,7 @@ public class PanelCardUI : MonoBehaviour
         {
             if (PlayerPrefsController.cardEffectActivated[i] == CardEffect.None)
             {
-                string path = "Canvas/Cards/MiniCards/MiniCard_Empty";
-                GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load(path));
+                GameObject miniCardPrefab = (GameObject)Instantiate(Resources.Load("Canvas/Cards/MiniCards/MiniCard_Empty"));
                 RectTransform miniCardTransform = miniCardPrefab.GetComponent<RectTransform>();
                 miniCardTransform.SetParent(transformMiniCards[counter], false);
                 miniCardTransform.localScale = new Vector3(1, 1, 1); // fixes spawning when updating and updating with magician's dust

@@ -358,8 +358,7 @@ public class UIStoreMenu : MonoBehaviour
 	{
 		textCrystals.text = PlayerPrefsController.playerGems.ToString("###,###,##0");
 		
-		Scene scene = SceneManager.GetActiveScene();
-		if (scene.name == "MainScene")
+		if (SceneManager.GetActiveScene().name == "MainScene")
 		{
 			UIController uiController = StationInjector.the.InjectInstance<UIController>();
 			uiController.UpdateUIGems();
@@ -380,7 +379,7 @@ public class UIStoreMenu : MonoBehaviour
 			
 			Color colorA = new Color(1f, 1f, 1f, 0.5f);
 			Color colorB = new Color(1f, 1f, 1f, 1f);
-			LTDescr tween = LeanTween.value(imageGlowSubtitle.gameObject, colorB, colorA, 0.5f).setOnUpdate((Color val) =>{imageGlowSubtitle.color = val;})
+			LeanTween.value(imageGlowSubtitle.gameObject, colorB, colorA, 0.5f).setOnUpdate((Color val) =>{imageGlowSubtitle.color = val;})
 																							.setLoopPingPong()
 																							.setIgnoreTimeScale(true)
 																							.setEase(LeanTweenType.easeOutSine);

@@ -54,8 +54,7 @@ public class UpgradeWallChallengeCondition : AbstractChallengeCondition {
     public override string GetDescriptionText()
     {
         int remainingTimes = valueNeeded - upgradeCounter;
-        string desc = remainingTimes != 1 ? string.Format(I2.Loc.ScriptLocalization.Get(conditionDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###")) : string.Format(I2.Loc.ScriptLocalization.Get(singularDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###"));
-        return desc;
+        return remainingTimes != 1 ? string.Format(I2.Loc.ScriptLocalization.Get(conditionDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###")) : string.Format(I2.Loc.ScriptLocalization.Get(singularDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###"));
     }
 
     public override int GetValueNeeded()

@@ -70,8 +70,7 @@ public class VictoriesUI : MonoBehaviour
 		transformVictory.gameObject.SetActive(false);
         int victoryAdder = addVictory ? 1 : 0;
 
-        Scene scene = SceneManager.GetActiveScene();
-		if (scene.name == "MainScene")
+		if (SceneManager.GetActiveScene().name == "MainScene")
         {
 			actualVictories = PlayerPrefs.GetInt("playerVictories", 0);
 			victoriesRequired = victoriesMain;
@@ -256,8 +255,7 @@ public class VictoriesUI : MonoBehaviour
 			actualVictories = 0;
 			isChestCleared = true;
 
-			Scene scene = SceneManager.GetActiveScene();
-			if (scene.name == "MainScene")
+			if (SceneManager.GetActiveScene().name == "MainScene")
             {
 				PlayerPrefsController.playerGems += ConfigPrefsController.rewardWavesGems;
 				stationEngineFirebase.SendCustomAnalitic(AnaliticConstants.EARN_HARD, AnaliticConstants.HARD_EARN_SOURCE, "Waves", AnaliticConstants.CURRENT_WAVE, PlayerPrefsController.playerWave.ToString(), AnaliticConstants.HARD_AMOUNT_RANGE, AnaliticConstants.GetRangeHard(ConfigPrefsController.rewardWavesGems));

@@ -56,8 +56,7 @@ public class WinWaveChallengeCondition : AbstractChallengeCondition {
     public override string GetDescriptionText()
     {
         int remainingTimes = valueNeeded - wavesWon;
-        string desc = remainingTimes != 1 ? string.Format(I2.Loc.ScriptLocalization.Get(conditionDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###")) : string.Format(I2.Loc.ScriptLocalization.Get(singularDescriptionKey),StationFormatter.FormatNumber(remainingTimes,"###"));
-        return desc;
+        return remainingTimes != 1 ? string.Format(I2.Loc.ScriptLocalization.Get(conditionDescriptionKey), StationFormatter.FormatNumber(remainingTimes, "###")) : string.Format(I2.Loc.ScriptLocalization.Get(singularDescriptionKey),StationFormatter.FormatNumber(remainingTimes,"###"));
     }
 
     public override bool CheckCanBeSet()
