@@ -148,7 +148,7 @@ public class CardsController : MonoBehaviour
 	{
 		for(int i = 0; i < PlayerPrefsController.cardEffectActivated.Length; i++)
 		{
-			if(PlayerPrefsController.cardEffectActivated[i] != 0)
+			if(PlayerPrefsController.cardEffectActivated[i] != CardEffect.None)
 			{
 				for(int j = 0; j < PlayerPrefsController.cardEffectArray.Count; j++)
 				{
@@ -173,7 +173,7 @@ public class CardsController : MonoBehaviour
 
 		for(int i = 0; i < PlayerPrefsController.cardEffectActivated.Length; i++)
 		{
-			if(PlayerPrefsController.cardEffectActivated[i] != 0)
+			if(PlayerPrefsController.cardEffectActivated[i] != CardEffect.None)
 			{
 				switch(PlayerPrefsController.cardEffectActivated[i])
 				{

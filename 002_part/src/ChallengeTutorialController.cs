@@ -85,7 +85,7 @@ public class ChallengeTutorialController : MonoBehaviour
         {
             LeanTween.delayedCall(spawnUnitDelay, CreateTargetDummyShield);
         }
-        else if (challengeGameManager.unitsExpired == 2)
+        else if (challengeGameManager.unitsExpired == DUMMY_COUNT)
         {
             challengeTutorialDone = true;
             challengeGameManager.onUnitExpired.RemoveCallback(CheckTutorialEnd);

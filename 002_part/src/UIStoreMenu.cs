@@ -164,7 +164,7 @@ public class UIStoreMenu : MonoBehaviour
 		UpdateGemsUI();
 		
 		if(SceneManager.GetActiveScene().name == "MainScene"){
-			if((int) MainController.worldScreen == 0 || MainController.worldScreen == WorldScreen.Defend){
+			if(MainController.worldScreen == WorldScreen.Main || MainController.worldScreen == WorldScreen.Defend){
 				UpgradesController upgradesController = mainController.GetComponent<UpgradesController>();
 				upgradesController.SetHeroes();
 				UIController uiController = mainController.GetComponent<UIController>();
@@ -327,7 +327,7 @@ public class UIStoreMenu : MonoBehaviour
 		{
 			for (int i = 0; i < buttonPanel.Length; i++)
 			{
-				if (i != 2)
+				if (i != (int)WindowPanel.Heroes)
 				{
 					buttonPanel[i].gameObject.SetActive(false);
 				}
@@ -339,7 +339,7 @@ public class UIStoreMenu : MonoBehaviour
 		{
 			for (int i = 0; i < buttonPanel.Length; i++)
 			{
-				if (i == 2) {
+				if (i == (int)WindowPanel.Heroes) {
 					if (PlayerPrefsController.heroeLvl[2] > 0) {
 						buttonPanel[i].gameObject.SetActive(true);
 					} else {
