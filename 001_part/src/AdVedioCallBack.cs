@@ -221,15 +221,15 @@ public class AdVedioCallBack : MonoBehaviour{
 
     public void ShowGetHeroIcon()
     {
-        int tempX = 500;
-        int tempY = 400;
+        int width = 500;
+        int height = 400;
         if(hero01 < 5)
         {
-            Evledex4Unity.Instance.ShowVideoPop("hero01_pop"+hero01,"26",50,50,tempX,tempY);
+            Evledex4Unity.Instance.ShowVideoPop("hero01_pop"+hero01,"26",50,50,width,height);
         }
         else if(hero02 < 10)
         {
-            Evledex4Unity.Instance.ShowVideoPop("hero02_pop"+hero02,"26",50,50,tempX,tempY);
+            Evledex4Unity.Instance.ShowVideoPop("hero02_pop"+hero02,"26",50,50,width,height);
         }
     }
 }

@@ -145,18 +145,18 @@ public class ChestUI : MonoBehaviour
 
 	private void AnimationExplodeChest()
 	{
-		float speed1 = 2f;
-		float speed2 = 2.5f;
+		float timeCardLeft = 2f;
+		float timeCardRight = 2.5f;
 
 		LeanTweenType easeVar = LeanTweenType.easeOutElastic;
 
-		LeanTween.move(transformCardLeft, finalPositionCardLeft, speed1).setIgnoreTimeScale(true).setEase(easeVar);
-		LeanTween.scale(transformCardLeft, new Vector3(1f, 1f, 1f), speed1).setIgnoreTimeScale(true).setEase(easeVar);
+		LeanTween.move(transformCardLeft, finalPositionCardLeft, timeCardLeft).setIgnoreTimeScale(true).setEase(easeVar);
+		LeanTween.scale(transformCardLeft, new Vector3(1f, 1f, 1f), timeCardLeft).setIgnoreTimeScale(true).setEase(easeVar);
 
-		LeanTween.move(transformCardRight, finalPositionCardRight, speed2).setIgnoreTimeScale(true).setEase(easeVar);
-		LeanTween.scale(transformCardRight, new Vector3(1f, 1f, 1f), speed2).setIgnoreTimeScale(true).setEase(easeVar);
+		LeanTween.move(transformCardRight, finalPositionCardRight, timeCardRight).setIgnoreTimeScale(true).setEase(easeVar);
+		LeanTween.scale(transformCardRight, new Vector3(1f, 1f, 1f), timeCardRight).setIgnoreTimeScale(true).setEase(easeVar);
 
-		LeanTween.delayedCall(speed2, AnimationSetGlowTouch).setIgnoreTimeScale(true);
+		LeanTween.delayedCall(timeCardRight, AnimationSetGlowTouch).setIgnoreTimeScale(true);
 	}
 
 	private void AnimationSetGlowTouch()

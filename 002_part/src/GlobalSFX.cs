@@ -24,12 +24,12 @@ public class GlobalSFX : MonoBehaviour
     {
         for (int i = 0; i < audioSourcesPlaying.Count;)
         {
-            AudioSource a = audioSourcesPlaying[i];
-            if (!a.isPlaying)
+            AudioSource source = audioSourcesPlaying[i];
+            if (!source.isPlaying)
             {
-                a.gameObject.SetActive(false);
+                source.gameObject.SetActive(false);
                 audioSourcesPlaying.RemoveAt(i);
-                audioSourcesPool.Enqueue(a);
+                audioSourcesPool.Enqueue(source);
             }
             else
             {
