@@ -1,4 +1,4 @@
-// The calling game's part of the ad and pay bridge (001_part): a reward video, the gem icon touched inside and outside, an unpaid charge.
+// The calling game's part of the ad and pay bridge (AdPayCallback, AdVedioCallBack, Evledex4Unity): a reward video, the gem icon touched inside and outside, an unpaid charge.
 using System;
 using UnityEngine;
 
