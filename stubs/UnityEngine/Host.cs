@@ -14,6 +14,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<Type, int> executionOrders = new Dictionary<Type, int>();
 		static float fixedTimeAccumulator;
 
 		public static readonly List<string> Errors = new List<string>();
@@ -120,8 +121,14 @@ namespace UnityEngine
 
 		static int ExecutionOrder(MonoBehaviour behaviour)
 		{
-			DefaultExecutionOrder attribute = (DefaultExecutionOrder)Attribute.GetCustomAttribute(behaviour.GetType(), typeof(DefaultExecutionOrder));
-			return attribute == null ? 0 : attribute.order;
+			int order;
+			if (!executionOrders.TryGetValue(behaviour.GetType(), out order))
+			{
+				DefaultExecutionOrder attribute = (DefaultExecutionOrder)Attribute.GetCustomAttribute(behaviour.GetType(), typeof(DefaultExecutionOrder));
+				order = attribute == null ? 0 : attribute.order;
+				executionOrders[behaviour.GetType()] = order;
+			}
+			return order;
 		}
 
 		static bool Live(MonoBehaviour behaviour)
